@@ -39,13 +39,13 @@ namespace Updater
             Dispatcher.Invoke(() => { HandleUpdate(); });
         }
 
-        private void HandleUpdate()
+        private async void HandleUpdate()
         {
             messages.Insert(0, "Updating...");
 
             try
             {
-                ReplaceFiles(newAppPath, oldAppPath);
+                await ReplaceFiles(newAppPath, oldAppPath);
             }
             catch (Exception e)
             {
