@@ -11,6 +11,8 @@ namespace Updater
     public partial class MainWindow : Window
     {
         private ObservableCollection<string> messages = new ObservableCollection<string>();
+        // Held in a field so the one-shot timers are not garbage-collected before they fire.
+        private Timer timer;
         /// <summary>
         /// Both paths come from the working directory, so the updater must be started from the
         /// install folder.
@@ -28,7 +30,7 @@ namespace Updater
 
             // One-shot timer: the 3000 ms delay gives the main application time to exit and
             // release its files, and Timeout.Infinite stops it from repeating.
-            Timer timer = new Timer(new TimerCallback(StartUpdating), null, 3000, Timeout.Infinite);
+            timer = new Timer(new TimerCallback(StartUpdating), null, 3000, Timeout.Infinite);
             messages.Insert(0, "Waiting for Centurion to close...");
         }
 
@@ -78,12 +80,13 @@ namespace Updater
                 // After the await this runs back on the UI thread, so no Dispatcher call is
                 // needed.
                 messages.Insert(0, "File replacement failed: " + e.Message);
+                return;
             }
 
             messages.Insert(0, "Centurion updated!");
             // The one-second delay leaves time for the final messages to appear before the process
             // exits.
-            Timer timer = new Timer(new TimerCallback(ExitApp), null, 1000, Timeout.Infinite);
+            timer = new Timer(new TimerCallback(ExitApp), null, 1000, Timeout.Infinite);
             Process.Start(Directory.GetCurrentDirectory() + "/Centurion.exe");
             messages.Insert(0, "Closing Updater...");
             return;
