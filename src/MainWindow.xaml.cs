@@ -30,7 +30,7 @@ namespace Updater
 
             // One-shot timer: the 3000 ms delay gives the main application time to exit and
             // release its files, and Timeout.Infinite stops it from repeating.
-            timer = new Timer(new TimerCallback(StartUpdating), null, 3000, Timeout.Infinite);
+            timer = new Timer(StartUpdating, null, 3000, Timeout.Infinite);
             messages.Insert(0, "Waiting for Centurion to close...");
         }
 
@@ -86,10 +86,9 @@ namespace Updater
             messages.Insert(0, "Centurion updated!");
             // The one-second delay leaves time for the final messages to appear before the process
             // exits.
-            timer = new Timer(new TimerCallback(ExitApp), null, 1000, Timeout.Infinite);
+            timer = new Timer(ExitApp, null, 1000, Timeout.Infinite);
             Process.Start(Directory.GetCurrentDirectory() + "/Centurion.exe");
             messages.Insert(0, "Closing Updater...");
-            return;
         }
         private void ExitApp(object state)
         {
